@@ -34,7 +34,12 @@ namespace WebApplication1.Stubs
                 command.Parameters.Add(new NpgsqlParameter(parameter.Key, null));
             }
             DbInsertCommandTree insert = commandTree as DbInsertCommandTree;
-            if (insert == null)
+            DbDeleteCommandTree delete = commandTree as DbDeleteCommandTree;
+            if (delete != null)
+            {
+                command.CommandText = "DELETE FROM " + From(command, delete.Target) + " WHERE " + Sql(command, delete.Predicate);
+            }
+            else if (insert == null)
             {
                 command.CommandText = Sql(command, ((DbQueryCommandTree)commandTree).Query);
             }

@@ -43,9 +43,10 @@ namespace WebApplication1.Controllers
         {
          
 
-            // Each id is saved at once as its own row. Repeated ids add more rows, and rows saved
-            // before a non-numeric id stay stored.
-            foreach (string NodeID in id)
+            // The rows saved before are removed, then each id is saved at once as its own row.
+            // Repeated ids add more rows, and rows saved before a non-numeric id stay stored.
+            db.SaveNodes.RemoveRange(db.SaveNodes);
+            foreach (string NodeID in id ?? new string[0])
             {
                 SaveNodes save = new SaveNodes();
                 
@@ -53,6 +54,7 @@ namespace WebApplication1.Controllers
                 db.SaveNodes.Add(save);
                 db.SaveChanges();
             }
+            db.SaveChanges();
 
             return View();
         }
