@@ -15,8 +15,7 @@ namespace WebApplication1.Class
         public Treelist LoadTreeByBindingModel(List<Treelist> _Treelist, int RootID)
         {
             Treelist trees = new Treelist();
-            int _CountRoot = (from n in _Treelist where n.Id == RootID select n).Count();
-            if (_CountRoot != 1)
+            if ((from n in _Treelist where n.Id == RootID select n).Count() != 1)
             {
                 return trees;
             }

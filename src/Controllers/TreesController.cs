@@ -31,11 +31,7 @@ namespace WebApplication1.Controllers
             }
             Class.TreeClasses tree = new Class.TreeClasses();
           // The tree is rooted at Id 1. If that node is missing, the view gets an empty Treelist.
-          Treelist mainTree =   tree.LoadTreeByBindingModel(_Treelist, 1);
-
-          
-            
-            return View(mainTree);
+            return View(tree.LoadTreeByBindingModel(_Treelist, 1));
         }
 
         [HttpPost]
